@@ -63,7 +63,8 @@ public static class Program
 	/// </summary>
 	public static bool Press(string name)
 	{
-		Collider target = Engine.objects.Where(o => o.activeInHierarchy && o.name == name).Select(o => o.GetComponent<Collider>()).FirstOrDefault(c => c != null);
+		GameObject found = GameObject.Find(name);
+		Collider target = found == null ? null : found.GetComponent<Collider>();
 		Camera camera = Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 		if (target == null || camera == null)
 		{
