@@ -74,25 +74,23 @@ public class TraficGenratorScript : MonoBehaviour
 			this.i = 0;
 			this.iscreate = false;
 			Vector3 position = new Vector3(this.x, this.y, base.transform.position.z + this.z);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.vhecal, position, Quaternion.identity) as GameObject;
+			GameObject vehicle = UnityEngine.Object.Instantiate(this.vhecal, position, Quaternion.identity) as GameObject;
 			if (GameModeScript.is2way)
 			{
 				// Exact float comparison works because x is always copied from the same array
 				// entries; the two right-hand lanes are turned to face oncoming traffic.
-				if (this.x == -39.9f || this.x == -37.4f)
+				if (this.x == this.xrange[2] || this.x == this.xrange[3])
 				{
-					gameObject.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+					vehicle.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
 				}
 			}
-			gameObject.transform.parent = this.parent;
+			vehicle.transform.parent = this.parent;
 		}
 	}
 
 	private void setX()
 	{
-		int num = UnityEngine.Random.Range(0, 4);
-		int num2 = num;
-		switch (num2)
+		switch (UnityEngine.Random.Range(0, 4))
 		{
 		case 0:
 			this.x = this.xrange[0];
@@ -113,9 +111,7 @@ public class TraficGenratorScript : MonoBehaviour
 	{
 		// Range with int bounds excludes the upper one, so this gives 0 to 7, one case for each of
 		// the eight prefabs.
-		int num = UnityEngine.Random.Range(0, 8);
-		int num2 = num;
-		switch (num2)
+		switch (UnityEngine.Random.Range(0, 8))
 		{
 		case 0:
 			this.vhecal = this.car1Prefab;
@@ -146,9 +142,7 @@ public class TraficGenratorScript : MonoBehaviour
 
 	private void setDelay()
 	{
-		int num = UnityEngine.Random.Range(0, 4);
-		int num2 = num;
-		switch (num2)
+		switch (UnityEngine.Random.Range(0, 4))
 		{
 		case 0:
 			this.delay = this.delayRange[0];
