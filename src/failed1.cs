@@ -140,12 +140,10 @@ public class failed1 : MonoBehaviour
 		// The offset makes distance start near zero at the car's starting local z; the reading is
 		// shown in thousands, so 2350 shows as 2.35.
 		this.distance = base.transform.localPosition.z + 1214.42f;
-		int num = (int)this.distance;
-		float num2 = (float)num;
-		num2 /= 1000f;
-		this.distancetext.text = num2.ToString();
+		int wholeDistance = (int)this.distance;
+		this.distancetext.text = (wholeDistance / 1000f).ToString();
 		// One coin for every 10 units of distance, for example 2350 gives 235.
-		this.distancedollor = num / 10;
+		this.distancedollor = wholeDistance / 10;
 		if (this.iscalculate)
 		{
 			// This keeps counting once the end screen opens, even though timeScale is 0, because
@@ -159,12 +157,11 @@ public class failed1 : MonoBehaviour
 			// again.
 			if (this.j == 30)
 			{
-				int value = this.PlayerprefDollor + this.gamedollors;
+				int total = this.PlayerprefDollor + this.gamedollors;
 				this.adddollor.gameObject.SetActive(true);
-				string text = "+" + this.gamedollors;
-				this.adddollortext.text = text;
-				this.Dollorstext.text = value.ToString();
-				PlayerPrefs.SetInt("dollors", value);
+				this.adddollortext.text = "+" + this.gamedollors;
+				this.Dollorstext.text = total.ToString();
+				PlayerPrefs.SetInt("dollors", total);
 			}
 		}
 		if (this.istranslate)
@@ -178,16 +175,16 @@ public class failed1 : MonoBehaviour
 		if (other.collider.tag == "TraficCArs" || other.collider.tag == "WheelRR")
 		{
 			// Detaching the first child leaves the car body behind as the vehicle stops.
-			GameObject gameObject = base.transform.GetChild(0).gameObject;
+			Transform body = base.transform.GetChild(0);
 			this.wheel.SetActive(false);
-			gameObject.transform.parent = this.parent;
+			body.parent = this.parent;
 			this.iscrash = true;
 		}
 	}
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider>().tag == "TraficCArs")
+		if (other.tag == "TraficCArs")
 		{
 			this.count++;
 		}
