@@ -329,12 +329,12 @@ public class CarSelectSceneScript : MonoBehaviour {
 				GetComponent<AudioSource>().Play();
 				// Every clickable collider must have a parent, or this line throws. The parent's
 				// name decides how the press is shaded.
-				string a = hit.collider.gameObject.transform.parent.name;
+				string parentName = hit.collider.gameObject.transform.parent.name;
 				// Picking a car thumbnail also resets the colour highlight to "1".
-				if(a == "carbtm"){
+				if(parentName == "carbtm"){
 					Allcarsshadesat(hit.collider.name);
 					Allcollorsshadesat("1");
-				}else if( a == "colors"){
+				}else if( parentName == "colors"){
 					Allcollorsshadesat (hit.collider.name);
 				}else{
 				ButtonSelector(hit.collider.name,true);
@@ -348,8 +348,7 @@ public class CarSelectSceneScript : MonoBehaviour {
 	/// outside 1 to 6 changes nothing.
 	/// </summary>
 	void setcarcolor(){
-		int a = slectedcar;
-		switch(a){
+		switch(slectedcar){
 		case 1:
 			switch(Slectedcolor){
 			case 1:
