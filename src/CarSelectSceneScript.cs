@@ -697,13 +697,13 @@ public class CarSelectSceneScript : MonoBehaviour {
 	/// Gray marks a pressed or selected button and white a normal one. The first active object with
 	/// this name is used. It must exist and have a SpriteRenderer, or this throws.
 	/// </summary>
-	void ButtonSelector(string go,bool a){
+	void ButtonSelector(string buttonName,bool pressed){
 
-		SpriteRenderer color = GameObject.Find(go).GetComponent<SpriteRenderer>();
-		if(a){
-			color.color = Color.gray;
+		SpriteRenderer spriteRenderer = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+		if(pressed){
+			spriteRenderer.color = Color.gray;
 		}else{
-			color.color = Color.white;
+			spriteRenderer.color = Color.white;
 		}
 	}
 	

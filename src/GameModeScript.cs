@@ -45,13 +45,13 @@ public class GameModeScript : MonoBehaviour {
 		}
 	}
 
-	void ButtonSelector(string go,bool a){
+	void ButtonSelector(string buttonName,bool pressed){
 		
-		SpriteRenderer color = GameObject.Find(go).GetComponent<SpriteRenderer>();
-		if(a){
-			color.color = Color.gray;
+		SpriteRenderer spriteRenderer = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+		if(pressed){
+			spriteRenderer.color = Color.gray;
 		}else{
-			color.color = Color.white;
+			spriteRenderer.color = Color.white;
 		}
 	}
 }

@@ -139,16 +139,16 @@ public class SoundScript : MonoBehaviour
 	/// Looks up the object by name, so every collider name passed in must be unique among active
 	/// objects or a different sprite may be recolored.
 	/// </summary>
-	private void ButtonSelector(string go, bool a)
+	private void ButtonSelector(string buttonName, bool pressed)
 	{
-		SpriteRenderer component = GameObject.Find(go).GetComponent<SpriteRenderer>();
-		if (a)
+		SpriteRenderer spriteRenderer = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+		if (pressed)
 		{
-			component.color = Color.gray;
+			spriteRenderer.color = Color.gray;
 		}
 		else
 		{
-			component.color = Color.white;
+			spriteRenderer.color = Color.white;
 		}
 	}
 }

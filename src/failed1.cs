@@ -227,16 +227,16 @@ public class failed1 : MonoBehaviour
 		this.buttons.SetActive(true);
 	}
 
-	private void ButtonSelector(string go, bool a)
+	private void ButtonSelector(string buttonName, bool pressed)
 	{
-		SpriteRenderer component = GameObject.Find(go).GetComponent<SpriteRenderer>();
-		if (a)
+		SpriteRenderer spriteRenderer = GameObject.Find(buttonName).GetComponent<SpriteRenderer>();
+		if (pressed)
 		{
-			component.color = Color.gray;
+			spriteRenderer.color = Color.gray;
 		}
 		else
 		{
-			component.color = Color.white;
+			spriteRenderer.color = Color.white;
 		}
 	}
 }
